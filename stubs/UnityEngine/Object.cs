@@ -167,8 +167,7 @@ namespace UnityEngine
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
             var world = position;
-            if (parentTransform == null) Engine.roots.Remove(gameObject);
-            else parentTransform.children.Remove(this);
+            Detach();
             parentTransform = newParent;
             if (newParent == null) Engine.roots.Add(gameObject);
             else newParent.children.Add(this);
@@ -176,6 +175,15 @@ namespace UnityEngine
         }
 
         public void Translate(Vector3 translation) => position += translation;
+
+        /// <summary>
+        /// Takes this object out of its parent's children, or out of the scene's roots.
+        /// </summary>
+        internal void Detach()
+        {
+            if (parentTransform == null) Engine.roots.Remove(gameObject);
+            else parentTransform.children.Remove(this);
+        }
     }
 
     /// <summary>
