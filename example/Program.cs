@@ -85,8 +85,8 @@ public static class Program
         pilot.PlayerShipObject = ship;
         pilot.ShipAnimator = ship.AddComponent<Animator>();
         pilot.MovementBoundsObject = Bounds("MovementBounds", -600, 0, 500, 800);
-        pilot.ForwardBackAcceleration = new Vector3(18000, 0, 0);
-        pilot.UpDownAcceleration = new Vector3(0, 18000, 0);
+        pilot.ForwardBackAcceleration = new Vector3(300, 0, 0);
+        pilot.UpDownAcceleration = new Vector3(0, 300, 0);
 
         var weapons = player.WeaponsController = player.gameObject.AddComponent<WeaponsController>();
         weapons.TargetingReticleObject = Child("Reticle", null, 300, 0);

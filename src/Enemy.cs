@@ -4,12 +4,14 @@ using System;
 public class Enemy : Unit, IDamageable
 {
 	private float lastFireTime;
+	private int hp;
 
 	/// <summary>
 	/// The handler is hooked up before base.Init, so it is in place once movement starts.
 	/// </summary>
 	public override void Init()
 	{
+		hp = enemyData.HP;
 		GetComponentInChildren<DamageableComponent>().SetCollisionHandler(this);
 		base.Init();
 	}
@@ -35,9 +37,9 @@ public class Enemy : Unit, IDamageable
 	#region IDamageable implementation
 	public void TakeDamage(int damage)
 	{
-		// HP is stored on enemyData, so this changes the data this unit was given.
-		enemyData.HP -= damage;
-		if (enemyData.HP <= 0)
+		// HP is copied from enemyData at Init, so units that share the data each lose their own.
+		hp -= damage;
+		if (hp <= 0)
 		{
 			Kill();
 		}
@@ -45,7 +47,7 @@ public class Enemy : Unit, IDamageable
 
 	public bool IsAlive()
 	{
-		return (enemyData.HP > 0);
+		return (hp > 0);
 	}
 	#endregion
 

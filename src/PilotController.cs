@@ -36,12 +36,12 @@ public class PilotController : BaseController
 	{
 		// ForwardBackAcceleration defaults to a y vector, so horizontal input moves the ship on y
 		// unless set in the inspector.
-		Velocity += ForwardBackAcceleration * Input.GetAxis("FlyHorizontal") * Time.deltaTime;
-		Velocity += UpDownAcceleration * Input.GetAxis("FlyVertical") * Time.deltaTime;
+		Velocity += ForwardBackAcceleration * Input.GetAxis("FlyHorizontal");
+		Velocity += UpDownAcceleration * Input.GetAxis("FlyVertical");
         ShipAnimator.SetFloat("pitch", Input.GetAxis("FlyVertical"));
 
-		// Drag is applied once per frame, so the decay depends on frame rate; 0.5 halves speed
-		// every frame.
+		// Input and drag both act once per frame, so the steady speed, Acceleration * Drag /
+		// (1 - Drag) per second, is the same at any frame rate; 0.5 halves speed every frame.
 		Velocity *= Drag;
 		
 		PlayerShipObject.transform.Translate(Velocity * Time.deltaTime);

@@ -98,6 +98,12 @@ public class GameTests
         Input.axes["FlyHorizontal"] = -1;
         Run(1);
         Assert.Equal(-352.5f, Ship.transform.position.x, 2);
+        Input.axes.Clear();
+        Input.axes["FlyVertical"] = 1;
+        for (var i = 0; i < 10; i++) Engine.Step(1f / 30);
+        var y = Ship.transform.position.y;
+        for (var i = 0; i < 3; i++) Engine.Step(1f / 30);
+        Assert.Equal(y + 300 * 0.1f, Ship.transform.position.y, 1);
     }
 
     [Fact]
@@ -226,15 +232,19 @@ public class GameTests
     [Fact]
     public void EnemiesAreHurtOnlyByPlayerShotsOfTheirColourOrAnyWhenNoColor()
     {
+        var noColor = level.levelToPlay.RegionGroups[0].Regions[0].Waves[3].enemy;
+        noColor.HP = 20;
         Run(190);
-        Engine.FindAll<Enemy>().ForEach(e => e.enemyData.HP = 100);
         Shot(Good, Blue, Foe(Red).transform.position);
         Shot(Bad, Red, Foe(Red).transform.position);
         Shot(Good, Green, Foe(NoColor).transform.position);
         Shot(Bad, Green, Foe(NoColor).transform.position);
         Run(1);
-        Assert.Equal(100, Foe(Red).enemyData.HP);
-        Assert.Equal(90, Foe(NoColor).enemyData.HP);
+        Assert.True(Foe(Red).IsAlive() && Foe(NoColor).IsAlive());
+        Assert.Equal(20, noColor.HP);
+        Shot(Good, Red, Foe(NoColor).transform.position);
+        Run(1);
+        Assert.DoesNotContain(Engine.FindAll<Enemy>(), e => e.enemyData == noColor);
     }
 
     [Fact]
