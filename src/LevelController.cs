@@ -64,9 +64,8 @@ public class LevelController : MonoBehaviour
 		// Ore is not parented under enemyParent and has no waveData, so Unit.Init leaves its
 		// position alone.
 		var enemyObj = (GameObject) Instantiate(oreEnemyData.enemyPrefab.gameObject);
- 		var trans= enemyObj.transform;  
 		// Uses the world position of the enemy; with no parent, local and world coincide.
-		trans.localPosition = enemy.transform.position;
+		enemyObj.transform.localPosition = enemy.transform.position;
 		var enemyRef = enemyObj.GetComponent<Unit>();
 		enemyRef.enemyData = oreEnemyData;
 		enemyRef.controller = this;
